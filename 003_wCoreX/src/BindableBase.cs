@@ -8,6 +8,7 @@ namespace wCoreX
   /// <summary>
   /// Class BindableBase.
   /// </summary>
+  [System.Runtime.Serialization.DataContract]
   public abstract class BindableBase : INotifyPropertyChanged
   {
     #region Fields
