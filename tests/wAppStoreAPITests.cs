@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.NetworkInformation;
 using wAppStoreWebAPI;
 using wAppStoreWebAPI.wClasses;
 using Xunit;
@@ -66,6 +67,11 @@ namespace wTests
             Assert.Equal("http://forum.berg-games.example", app.RelatedLinks.Forum);
             Assert.Null(app.RelatedLinks.Twitter);
             Assert.Equal("Not Found", Assert.Throws<Exception>(() => wAppStoreAPI.GetAppDetail(wp8, "999")).Message);
+            // Each error answer lets its connection go, so a run of them holds no more connections open.
+            for (int i = 0; i < 5; i++)
+                Assert.Throws<Exception>(() => wAppStoreAPI.GetAppDetail(wp8, "999"));
+            int port = ((WebProxy)WebRequest.DefaultWebProxy).Address.Port;
+            Assert.True(IPGlobalProperties.GetIPGlobalProperties().GetActiveTcpConnections().Count(c => c.RemoteEndPoint.Port == port && c.State == TcpState.Established) < 5);
         }
 
         [Fact]

@@ -36,7 +36,10 @@ namespace wTests
             var clone = ObjectHelper.Clone(new BindableItem { Title = "T1", Image = "i.png" });
             Assert.Equal("T1", clone.Title);
             Assert.Equal("i.png", clone.Image);
+            Assert.Equal(3, ObjectHelper.Clone(new Point { X = 3 }).X);
         }
+
+        struct Point { public int X { get; set; } }
 
         [Fact]
         public void RaiserSkipsNullDelegatesAndNeverPassesNullArgs()
@@ -153,6 +156,18 @@ namespace wTests
             Assert.Equal("From resource", (await store.Load(new Ufi("wTests.Data.item.xml", UfiKind.Resource))).Title);
             Assert.Null((await store.Load(new Ufi("/nowhere.xml", UfiKind.Absolute))).Title);
             Assert.Equal("", await store.Save(new Ufi("/nowhere.xml", UfiKind.Absolute), new BindableItem()));
+            // A failed serialization is logged, and so shown, and gives "".
+            var shown = new List<string>();
+            var message = wLogger.I.wMessage;
+            wLogger.I.wMessage = new RecordingMessage(shown);
+            Assert.Equal("", await new wStreamSerializer<Failing, wStream>().Save(new Ufi("", UfiKind.String), new Failing()));
+            wLogger.I.wMessage = message;
+            Assert.Single(shown);
+        }
+
+        public class Failing
+        {
+            public string B { get { throw new InvalidOperationException("no B"); } set { } }
         }
 
         [Fact]
@@ -169,6 +184,14 @@ namespace wTests
                 Assert.Equal("hello", reader.ReadToEnd());
             Assert.True(await wFilesX.I.Delete(file));
             Assert.False(await wFilesX.I.Exists(file));
+            // An installed-location Ufi is deleted where GetFullPath puts it, not under the working folder.
+            var installed = wFilesX.InstalledLocation;
+            wFilesX.InstalledLocation = dir;
+            var relative = new Ufi(Path.Combine("sub", "b.txt"));
+            (await wFilesX.I.GetStream(relative, wStreamMode.OpenOrCreate)).Dispose();
+            Assert.True(await wFilesX.I.Delete(relative));
+            Assert.False(await wFilesX.I.Exists(relative));
+            wFilesX.InstalledLocation = installed;
             // A path without an extension removes its parent folder, only while that is empty.
             Assert.False(await wFilesX.I.Delete(new Ufi(Path.Combine(dir, "x"), UfiKind.Absolute)));
             Assert.True(await wFilesX.I.Delete(new Ufi(Path.Combine(dir, "sub", "x"), UfiKind.Absolute)));

@@ -47,7 +47,8 @@ namespace wAppStoreWebAPI
                 var httpResponse = wex.Response as HttpWebResponse;
                 if (httpResponse != null)
                 {
-                    throw new Exception(httpResponse.StatusDescription);
+                    using (httpResponse)
+                        throw new Exception(httpResponse.StatusDescription);
                 }
                 throw wex;
             }

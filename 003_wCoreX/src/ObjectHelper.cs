@@ -30,10 +30,11 @@ namespace wCoreX
     /// <returns>T.</returns>
     public static T Clone<T>(T srcItem) where T : new()
     {
-      var newItem = (default(T) != null) ? default(T) : new T();
+      // Boxed once, so a value type's properties are written into the copy that is returned.
+      object newItem = (default(T) != null) ? default(T) : new T();
       // Copy is shallow: reference-typed property values end up shared between source and clone.
-      Assign(srcItem, newItem);
-      return newItem;
+      Assign<object>(srcItem, newItem);
+      return (T)newItem;
     }
   }
 }

@@ -19,7 +19,7 @@ app.MapGet("/api/v1/appdetail.php", (HttpRequest r) =>
 {
     string appid = r.Query["appid"];
     var found = Apps(r.Query).FirstOrDefault(a => (string)a.Element("ID") == appid || (string)a.Element("GUID") == appid);
-    return found == null ? Results.NotFound() : Xml(new XElement("app", found.Elements()));
+    return found == null ? Results.Text("no such app", "text/plain", statusCode: 404) : Xml(new XElement("app", found.Elements()));
 });
 app.Run();
 

@@ -142,12 +142,12 @@ namespace wCoreX.IO
             {
                 try
                 {
-                    // Uses the raw Ufi string, not GetFullPath. A path without an extension
-                    // removes its parent folder, which must be empty.
-                    if (Path.HasExtension(ufiSource.String))
-                        File.Delete(ufiSource.String);
+                    // A path without an extension removes its parent folder, which must be empty.
+                    string path = ExtensionUfi.GetFullPath(ufiSource);
+                    if (Path.HasExtension(path))
+                        File.Delete(path);
                     else
-                        Directory.Delete(Path.GetDirectoryName(ufiSource.String));
+                        Directory.Delete(Path.GetDirectoryName(path));
                     return true;
                 }
                 catch

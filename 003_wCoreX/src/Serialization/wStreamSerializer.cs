@@ -53,6 +53,8 @@ namespace wCoreX.Serialization {
 						var serializer = new wSerializerX<TResult, wXmlSerializer>();
 
                         Exception err = await serializer.Serialize(stream, soure);
+                        if (err != null)
+                            throw err;
 					}
 					// For string destinations the written stream is rewound and read back,
 					// returning the serialized text; otherwise "" is returned.
