@@ -18,8 +18,7 @@ namespace wAppStoreWebAPI
             using (Stream stream = GetUrlStream("http://appcatalog.example/api/v1/platforms.php"))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(wPlatforms));
-                var wPlatforms = (wPlatforms)serializer.Deserialize(stream);
-                return wPlatforms;
+                return (wPlatforms)serializer.Deserialize(stream);
             }
         }
 
@@ -90,8 +89,7 @@ namespace wAppStoreWebAPI
             using (Stream stream = GetUrlStream("http://appcatalog.example/api/v1/applist.php?plat=" + platform.StrID + suburl))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(wAppsList));
-                var wAppList = (wAppsList)serializer.Deserialize(stream);
-                return wAppList;
+                return (wAppsList)serializer.Deserialize(stream);
             }
         }
 
@@ -104,8 +102,7 @@ namespace wAppStoreWebAPI
             using (Stream stream = GetUrlStream("http://appcatalog.example/api/v1/appdetail.php?plat=" + platform.StrID + "&appid=" + appid + suburl))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(wApp));
-                var wApp = (wApp)serializer.Deserialize(stream);
-                return wApp;
+                return (wApp)serializer.Deserialize(stream);
             }
         }
 
@@ -114,8 +111,7 @@ namespace wAppStoreWebAPI
             using (Stream stream = GetUrlStream("http://appcatalog.example/api/v1/categories.php"))
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(wCategories));
-                var wApp = (wCategories)serializer.Deserialize(stream);
-                return wApp;
+                return (wCategories)serializer.Deserialize(stream);
             }
         }
     }
