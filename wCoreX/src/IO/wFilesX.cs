@@ -46,8 +46,7 @@ namespace wCoreX.IO
         {
             try
             {
-                System.IO.Stream res = null;
-                res = await System.Threading.Tasks.Task.Factory.StartNew(() =>
+                return await System.Threading.Tasks.Task.Factory.StartNew(() =>
                 {
                     try
                     {
@@ -69,8 +68,7 @@ namespace wCoreX.IO
                         if (fileMode == FileMode.Open && !File.Exists(path))
                             return null;
 
-                        res = new FileStream(path, fileMode, fileAccess);
-                        return res;
+                        return new FileStream(path, fileMode, fileAccess);
                     }
                     catch (Exception ex)
                     {
@@ -80,7 +78,6 @@ namespace wCoreX.IO
                         return null;
                     }
                 });
-                return res;
             }
             catch (Exception ex)
             {
@@ -96,8 +93,7 @@ namespace wCoreX.IO
         
         async Task<bool> IwFileX.FileExistsAsync(Ufi ufiSource)
         {
-            var res = await System.Threading.Tasks.Task.Factory.StartNew(() => File.Exists(ExtensionUfi.GetFullPath(ufiSource)));
-            return res;
+            return await System.Threading.Tasks.Task.Factory.StartNew(() => File.Exists(ExtensionUfi.GetFullPath(ufiSource)));
         }
 
         public Task<bool> DirectoryExists(Ufi ufiSource, bool create)
@@ -113,14 +109,13 @@ namespace wCoreX.IO
                 // The result reports whether the folder existed before the optional creation
                 // below.
                 var exists = await System.Threading.Tasks.Task.Factory.StartNew(() => Directory.Exists(dir));
-                bool res = exists;
 
                 if (create)
                 {
                     // CreateDirectory does nothing if the folder already exists.
                     Directory.CreateDirectory(dir);
                 }
-                return res;
+                return exists;
             }
             catch (Exception ex)
             {
@@ -138,7 +133,7 @@ namespace wCoreX.IO
         /// </summary>
         async Task<bool> IwFileX.DeleteAsync(Ufi ufiSource, bool force)
         {
-            var res = await System.Threading.Tasks.Task.Factory.StartNew(() =>
+            return await System.Threading.Tasks.Task.Factory.StartNew(() =>
             {
                 try
                 {
@@ -155,7 +150,6 @@ namespace wCoreX.IO
                     return false;
                 }
             });
-            return res;
         }
 
     }

@@ -30,8 +30,7 @@ namespace wCoreX.IO
                 // Substring throws. That error is logged and null is returned.
                 var asmName = name.Substring(0, name.IndexOf("."));
                 var assembly = Assembly.Load(asmName);
-                var stream = assembly.GetManifestResourceStream(name);
-                return stream;
+                return assembly.GetManifestResourceStream(name);
               }
               catch (Exception ex) { wLogger.I.Add(ex, enLogLevel.Error); return null; }
             });
@@ -51,16 +50,13 @@ namespace wCoreX.IO
     {
       try
       {
-        string content = "";
         // A null stream makes the StreamReader constructor throw. That error and every other
         // failure here end as a logged empty string.
         using (Stream sourceStream = await GetStreamAsync(ufiSource))
         using (StreamReader reader = new StreamReader(sourceStream))
         {
-          content = reader.ReadToEnd();
+          return reader.ReadToEnd();
         }
-
-        return content;
       }
       catch (Exception ex) { wLogger.I.Add(ex, enLogLevel.Error); return ""; }
     }

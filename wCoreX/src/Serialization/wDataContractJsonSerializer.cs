@@ -26,11 +26,10 @@ namespace wCoreX.Serialization
 		}
 		public static T Deserialize<T>(Stream dstStream,bool supressException = true)
 		{
-			var data = default(T);
 			try
 			{
 				DataContractJsonSerializer dcSerializer = new DataContractJsonSerializer(typeof(T));
-				data = (T)dcSerializer.ReadObject(dstStream);	
+				return (T)dcSerializer.ReadObject(dstStream);
 			}
 			catch(Exception e)
 			{
@@ -43,8 +42,6 @@ namespace wCoreX.Serialization
 				// stored default value.
 				return default(T);
 			}
-
-			return data;
 		}
 		public async Task<T> DeserializeAsync<T>(Stream srcStream) where T : new()
 		{

@@ -29,12 +29,11 @@ namespace wCoreX.Serialization
         /// </summary>
         public async Task<Exception> Serialize(Stream dstStream, T1 data)
         {
-            Exception result = null;
             try
             { return await serializer.SerializeAsync(dstStream, data); }
             catch (Exception ex)
             { wLogger.I.Add(ex); }
-            return result;
+            return null;
         }
     }
 }
