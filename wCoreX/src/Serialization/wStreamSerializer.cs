@@ -46,13 +46,13 @@ namespace wCoreX.Serialization {
 
 
 
-		public async Task<string> Save(Ufi ufiDestination, TResult soure) {
+		public async Task<string> Save(Ufi ufiDestination, TResult source) {
 			try {
 				using (Stream stream = await ws.GetStreamAsync(ufiDestination, wStreamMode.Write)) {
 					if (stream != null) { // Save to Stream
 						var serializer = new wSerializerX<TResult, wXmlSerializer>();
 
-                        Exception err = await serializer.Serialize(stream, soure);
+                        Exception err = await serializer.Serialize(stream, source);
                         if (err != null)
                             throw err;
 					}
